@@ -288,7 +288,10 @@ public partial class AdsManager : MonoBehaviour, AppodealAds.Unity.Common.IRewar
         Debug.Log("queryInventoryFailedEvent: " + error);
     }
 
-
+    void purchaseSucceededEvent(Purchase purchase)
+    {
+        Debug.Log("purchaseSucceededEvent: " + purchase);
+    }
 
     void purchaseFailedEvent(int errorCode, string errorMessage)
     {
