@@ -118,12 +118,12 @@ public partial class AdsManager : MonoBehaviour, AppodealAds.Unity.Common.IRewar
         // initialization.
         if (!_isInitialized)
         {
-            InitilaizeOpenIAB();
+            InitializeOpenIAB();
             _isInitialized = true;
         }
     }
 
-    void InitilaizeOpenIAB()
+    void InitializeOpenIAB()
     {
         string key_play = base64Key;
         string key_yandex = base64Key;
