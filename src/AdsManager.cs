@@ -240,7 +240,7 @@ public partial class AdsManager : MonoBehaviour, AppodealAds.Unity.Common.IRewar
         return false;
     }
 
-    IEnumerator ChartboostCouroutine()
+    IEnumerator ChartboostCoroutine()
     {
         yield break;
     }
